@@ -46,8 +46,7 @@ public class GameManager : MonoBehaviour
 		alcohol = 100;
 		score = 0;
 		timerLevel = 45;
-		// The run starts at 4, so LevelInit takes the player to level 5 next.
-		level = 4;
+		level = 1;
 		life = 3;
 		freqBoat = 3;
 
