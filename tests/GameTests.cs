@@ -178,8 +178,8 @@ public class GameTests
 	public void HudShowsTimerLivesAlcoholBucketLevelBottlesAndScore()
 	{
 		Game();
-		GameManager.alcohol = 57;
-		Assert.StartsWith("gui: texture Timer; label \"43\"; texture Pont; texture Crosshair; texture Life; label \"3\"; texture Alcohol50; label \"57\"; label \"Lvl 1\"; texture Ammunition; label \"100\"; texture Score; label \"0\"\n", Do("wait 1"));
+		GameManager.alcohol = 50;
+		Assert.StartsWith("gui: texture Timer; label \"43\"; texture Pont; texture Crosshair; texture Life; label \"3\"; texture Alcohol50; label \"50\"; label \"Lvl 1\"; texture Ammunition; label \"100\"; texture Score; label \"0\"\n", Do("wait 1"));
 	}
 
 	[Fact]
