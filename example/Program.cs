@@ -76,9 +76,9 @@ public static class Program
 	static string Print()
 	{
 		var shown = new List<string>();
-		foreach (GameObject go in Engine.Live())
+		foreach (GameObject go in view == null ? new List<GameObject>() : Engine.Live())
 		{
-			Vector3 pixel = view == null ? new Vector3() : view.WorldToScreenPoint(go.transform.position);
+			Vector3 pixel = view.WorldToScreenPoint(go.transform.position);
 			if (go.GetComponent<Collider>() != null && pixel.z > 0 && pixel.x >= 0 && pixel.x < Screen.width && pixel.y > 0 && pixel.y <= Screen.height)
 				shown.Add(go.name + " " + Math.Round(pixel.x) + "," + Math.Round(Screen.height - pixel.y));
 		}
