@@ -256,8 +256,9 @@ public class GameTests
 		{
 			Do("wait 0.02");
 			float z = ship.localRotation.eulerAngles.z;
-			most = Math.Max(most, z > 180 ? z - 360 : z);
-			least = Math.Min(least, z > 180 ? z - 360 : z);
+			float tilt = z > 180 ? z - 360 : z;
+			most = Math.Max(most, tilt);
+			least = Math.Min(least, tilt);
 		}
 		Assert.InRange(most, limit, limit + 0.11);
 		Assert.InRange(least, -limit - 0.11, -limit);
