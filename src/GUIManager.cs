@@ -138,11 +138,14 @@ public static bool clicClic = false;
 			GUI.DrawTexture(new Rect(width * 0.78f, height * 0.89f, width * 0.06f, width * 0.06f), score);
 			GUI.Label(new Rect(width * 0.845f, height * 0.9f, width * 0.06f, width * 0.06f), "" + GameManager.score, textStyle);
 
-            // The offside flash stays for timerOffside seconds (0.5), counted by OnGUI's own
-            // deltaTime accumulation.
+            // The offside flash stays for timerOffside seconds (0.5), counted once a frame on the
+            // repaint pass, as OnGUI runs more than once a frame.
             if (BoatManager.offside)
             {
-				startTime += Time.deltaTime;
+				if (Event.current.type == EventType.Repaint)
+				{
+					startTime += Time.deltaTime;
+				}
 				Texture2D offside = (Texture2D) Resources.Load("Textures/Interface/Items/Offside", typeof(Texture2D));
 				GUI.DrawTexture(new Rect(0,0,width, height), offside);
 

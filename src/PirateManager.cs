@@ -2,8 +2,8 @@ using UnityEngine;
 using System.Collections;
 
 /// <summary>
-/// One instance per enemy ship; timePirateShoot is static, so each new ship re-rolls the interval
-/// for every ship already sailing.
+/// One instance per enemy ship; timePirateShoot is static, so on level 1 each new ship re-rolls the
+/// interval for every ship already sailing, and later levels keep the one LevelInit picked.
 /// </summary>
 public class PirateManager : MonoBehaviour {
 	public static float timePirateShoot;
@@ -17,9 +17,10 @@ public class PirateManager : MonoBehaviour {
 		AudioClip yoh = (AudioClip) Resources.Load("Sounds/Ha! Ha!", typeof(AudioClip));
 		audio.PlayOneShot(yoh);
 		
-		// Picked once here, in seconds from 1 to 6, so a ship keeps one interval for its whole
-		// life.
-		timePirateShoot = Random.Range(1.0f, 6.0f);
+		// Level 1 picks it here, in seconds from 1 to 6.
+		if (GameManager.level == 1) {
+			timePirateShoot = Random.Range(1.0f, 6.0f);
+		}
 		StartCoroutine(Compteur());
 	}
 	

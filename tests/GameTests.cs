@@ -211,6 +211,11 @@ public class GameTests
 			Assert.Equal(freqBoat, GameManager.freqBoat);
 			Assert.Equal(boatSpeed, BoatManager.boatSpeed);
 			Assert.Equal(100, GameManager.ammunition);
+			// A ship that comes in keeps the level's shooting delay.
+			float timePirateShoot = PirateManager.timePirateShoot;
+			Do("wait 3.1");
+			Assert.NotEqual(0, Count("pirate"));
+			Assert.Equal(timePirateShoot, PirateManager.timePirateShoot);
 		}
 	}
 

@@ -52,10 +52,12 @@ namespace UnityEngine
 			// A frame with input has the engine's event pass before the pass that is drawn.
 			if (Input.mouseDown || Input.inputString != "")
 			{
+				Event.current.type = Input.mouseDown ? EventType.MouseDown : EventType.KeyDown;
 				CallAll("OnGUI");
 				Input.mouseDown = false;
 				Input.inputString = "";
 			}
+			Event.current.type = EventType.Repaint;
 			GUI.drawn.Clear();
 			CallAll("OnGUI");
 			objects.RemoveAll(go => go.dead);
@@ -201,6 +203,15 @@ namespace UnityEngine
 		public static int GetInt(string key) { return Values.TryGetValue(key, out string value) ? int.Parse(value) : 0; }
 		public static string GetString(string key) { return Values.TryGetValue(key, out string value) ? value : ""; }
 		public static void Save() { File.WriteAllText(file, JsonSerializer.Serialize(Values)); }
+	}
+
+	public enum EventType { MouseDown, KeyDown, Repaint }
+
+	/// <summary>The GUI pass that OnGUI runs for.</summary>
+	public class Event
+	{
+		public static readonly Event current = new Event();
+		public EventType type;
 	}
 
 	/// <summary>Immediate mode: what the frame draws is recorded for the host to print.</summary>
