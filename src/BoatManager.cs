@@ -70,7 +70,7 @@ public static bool offside;
 
                 // Destroy is deferred to the end of the frame, so transform is still readable here
                 // for the explosion position.
-                GameObject explosionDestroy = (GameObject)Instantiate(explosion, transform.position, transform.rotation);
+                Instantiate(explosion, transform.position, transform.rotation);
             }
             
         }

@@ -41,14 +41,14 @@ public class PirateManager : MonoBehaviour {
 		if (ObjetTouche.tag == "bottle") {
 			Destroy(gameObject);
 			Destroy(ObjetTouche);
-			BoatM.boatLife = (BoatM.boatLife - 30);
-			GameManager.score = (GameManager.score + 30);
+			BoatM.boatLife = BoatM.boatLife - 30;
+			GameManager.score = GameManager.score + 30;
 			// The life check only runs after a bottle hit.
 			if (BoatM.boatLife <= 0) {
 				BoatManager.deadBoat = true;
 				Destroy(gameObject);
 				Destroy(transform.parent.gameObject);
-				GameObject fire = (GameObject) Instantiate(explosion, transform.position, transform.rotation);
+				Instantiate(explosion, transform.position, transform.rotation);
 			}		
 		}	
 	}
